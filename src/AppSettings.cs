@@ -1,0 +1,48 @@
+using Newtonsoft.Json;
+using System.Windows.Forms;
+
+namespace Obsalin
+{
+    public class AppSettings
+    {
+
+        #region Properties
+
+        public string PhoneFormat { get; set; }
+        public string FilterPhoneInitial { get; set; }
+        public string Username { get; set; }
+        public string Password { get; set; }
+        public bool IsSaveOnlyHasPhone {  get; set; }
+        public int IntervalListMin { get; set; }
+        public int IntervalListMax { get; set; }
+        public int IntervalNextPageMin { get; set; }
+        public int IntervalNextPageMax { get; set; }
+        public int IntervalDetailMin { get; set; }
+        public int IntervalDetailMax { get; set; }
+        public string FilterUrls { get; set; }
+
+
+        #endregion
+
+        #region Constructors
+
+        public AppSettings()
+        {
+            this.Username = "";
+            this.Password = "";
+            this.PhoneFormat = Module1.SERT("", 1067044419);
+            this.FilterPhoneInitial = Module1.SERT("父爻爸", 296645120);
+            this.IsSaveOnlyHasPhone = false;
+            this.IntervalListMin = 1;
+            this.IntervalListMax = 5;
+            this.IntervalNextPageMin = 1;
+            this.IntervalNextPageMax = 5;
+            this.IntervalDetailMin = 1;
+            this.IntervalDetailMax = 5;
+            this.FilterUrls = Module1.SERT("", 2030452015);
+        }
+
+        #endregion
+
+    }
+}
