@@ -12,6 +12,8 @@ using System.Security.Cryptography;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using WebView2.DevTools.Dom;
+using Sunny.UI;
+using CT = Obsalin.TranslationTexts;
 
 namespace Obsalin
 
@@ -56,7 +58,7 @@ namespace Obsalin
                         index = 12;
                         Session.IsStopScroll = true;
                         AddLog(Sunny.UI.BaseConfig<CT>.Current.ReachedLimitList, "\uEBCD\uEBEA\uEBE2\uEBEB", true);
-                        await GetList();
+                        await GetListUrlAsync();
                         GetDetail();
                         return;
                     }
@@ -67,7 +69,7 @@ namespace Obsalin
                         index = 11;
                         Session.IsStopScroll = true;
                         AddLog(string.Format("", Sunny.UI.BaseConfig<CT>.Current.ReachedLimitScroll, Session.ScrollKe), "惂惥惭惤", true);
-                        await GetList();
+                        await GetListUrlAsync();
                         GetDetail();
                         return;
                     }
@@ -85,7 +87,7 @@ namespace Obsalin
                 #region SCROLL DAN GET NEXT PAGE APABILA SCROLL HABIS (BUKAN PROSES)
 
                 index = 13;
-                var elements = await GetList();
+                var elements = await GetListUrlAsync();
                 int depth = elements.Count;
                 if (Session.IsDebug)
                     AddLog(string.Format("", Session.Page, depth, Session.Targets.Count), "ﺔﺳﺻﺲ", true);
@@ -94,7 +96,7 @@ namespace Obsalin
                 if (depth > 0)
                 {
                     index = 15;
-                    await GetList();
+                    await GetListUrlAsync();
                     if (Session.IsProcessing == false)
                         return;
 

@@ -8,41 +8,48 @@ namespace Obsalin
 	{
 		private async void BtnProses_Click(object sender, EventArgs e)
 		{
+			if (Session.IsProcessing)
+			{
+				StopScrape();
+				return;
+			}
 			BtnProses.Enabled = false;
 			BtnActions.Enabled = false;
+			Session.Category = Category.Text;
+			Session.TargetLimit = (int)LimitResults.Value;
 			AddLog(BaseConfig<TranslationTexts>.Current.ReadyToStart, "Memeriksa License Software", hideTimeStamp: true);
-			if (IsLastSessionNotCompleted)
+			bool isContinue = IsLastSessionNotCompleted && ShowAskDialog(string.Empty, BaseConfig<TranslationTexts>.Current.SessionNotCompleted.Replace("õðéçêçÆéåíõ", ToolName));
+			IsLastSessionNotCompleted = false;
+			if (isContinue)
 			{
-				IsLastSessionNotCompleted = false;
-				if (ShowAskDialog(string.Empty, BaseConfig<TranslationTexts>.Current.SessionNotCompleted.Replace("õðéçêçÆéåíõ", ToolName)))
-				{
-					BtnContinue.Visible = true;
-					Log.Datas = Session.Logs;
-					Log.AdaPerubahan = true;
-					Result.Datas = Session.Results;
-					Result.AdaPerubahan = true;
-					FrmMenu.AddAccount(Account, Result.Datas.Count.ToString());
-					timerSaveSetting.Enabled = true;
-					await Browser.InitDriver(string.Empty);
-				}
-				else
-				{
-					BtnContinue.Visible = false;
-					Session.Page = 1;
-					Session.ScrollKe = 1;
-					Session.IsProcessing = false;
-					Session.IsStopScroll = false;
-					Session.Targets = new List<LeadTarget>();
-					Session.Logs = new List<Log>();
-					Session.Results = new List<Lead>();
-					Log.Datas = Session.Logs;
-					Log.AdaPerubahan = true;
-					Result.Datas = Session.Results;
-					Result.AdaPerubahan = true;
-					Session.LastUpdate = DateTime.UtcNow;
-					timerSaveSetting.Enabled = true;
-					await Browser.InitDriver(string.Empty);
-				}
+				BtnContinue.Visible = true;
+				Log.Datas = Session.Logs;
+				Log.AdaPerubahan = true;
+				Result.Datas = Session.Results;
+				Result.AdaPerubahan = true;
+				FrmMenu.AddAccount(Account, Result.Datas.Count.ToString());
+				timerSaveSetting.Enabled = true;
+				ApplyRunningState();
+				await Browser.InitDriver(string.Empty);
+			}
+			else
+			{
+				BtnContinue.Visible = false;
+				Session.Page = 1;
+				Session.ScrollKe = 1;
+				Session.IsProcessing = false;
+				Session.IsStopScroll = false;
+				Session.Targets = new List<LeadTarget>();
+				Session.Logs = new List<Log>();
+				Session.Results = new List<Lead>();
+				Log.Datas = Session.Logs;
+				Log.AdaPerubahan = true;
+				Result.Datas = Session.Results;
+				Result.AdaPerubahan = true;
+				Session.LastUpdate = DateTime.UtcNow;
+				timerSaveSetting.Enabled = true;
+				ApplyRunningState();
+				await Browser.InitDriver(string.Empty);
 			}
 		}
 
