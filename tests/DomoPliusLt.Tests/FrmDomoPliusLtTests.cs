@@ -94,7 +94,7 @@ namespace DomoPliusLt.Tests
             Assert.True(Find<ComboBox>(Form, "Category").Enabled && Find<Button>(Form, "BtnActions").Enabled);
             Assert.False(Find<ProgressBar>(Form, "Progres").Visible);
             Assert.Equal(Form.Session.Results.Count > 0, Find<Button>(Form, "BtnExportToExcel").Visible);
-            Assert.False(SavedSession().IsProcessing);
+            Assert.Equal(JsonConvert.SerializeObject(Form.Session), JsonConvert.SerializeObject(SavedSession()));
         }
 
         [Fact]
@@ -144,6 +144,7 @@ namespace DomoPliusLt.Tests
             Assert.Equal("Stop", start.Text);
             start.PerformClick();
             AssertIdle();
+            // The list step that was waiting goes on to its end; let it, before the next test.
             WaitUntil(() => Form.Session.Logs.Count > 0);
         }
 
@@ -189,7 +190,7 @@ namespace DomoPliusLt.Tests
             SaveSession(x =>
             {
                 x.IsProcessing = true;
-                x.Targets.Add(new LeadTarget("1", "Flat 1", Page("d1.html", "<a href='tel:+37060000001'>Call</a>"), "DomoPliusLt", ""));
+                x.Targets.Add(new LeadTarget("1", "Flat 1", Page("d1.html", "<a href='/home'>Home</a><a href='tel:+37060000001'>Call</a>"), "DomoPliusLt", ""));
                 x.Targets.Add(new LeadTarget("2", "Flat 2", Page("d2.html", "<p>no phone</p>"), "DomoPliusLt", ""));
             });
             OpenForm();
