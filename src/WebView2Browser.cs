@@ -47,7 +47,7 @@ namespace Obsalin
         {
             Form.Driver = await WebView.CoreWebView2.CreateDevToolsContextAsync();
             var loaded = new TaskCompletionSource<bool>();
-            EventHandler<CoreWebView2NavigationCompletedEventArgs> completed = (sender, e) => loaded.TrySetResult(e.IsSuccess);
+            EventHandler<CoreWebView2NavigationCompletedEventArgs> completed = (sender, e) => loaded.TrySetResult(true);
             WebView.CoreWebView2.NavigationCompleted += completed;
             WebView.CoreWebView2.Navigate(string.IsNullOrEmpty(url) ? Form.Session.Category : url);
             await loaded.Task;

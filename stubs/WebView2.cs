@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -42,7 +41,6 @@ namespace Microsoft.Web.WebView2.Core
 
     public class CoreWebView2NavigationCompletedEventArgs : EventArgs
     {
-        public bool IsSuccess { get; set; }
     }
 
     public class CoreWebView2
@@ -72,8 +70,7 @@ namespace Microsoft.Web.WebView2.Core
                 Document = await context.OpenAsync(x => x.Content(File.ReadAllText(new Uri(uri).LocalPath)).Address(uri));
             else
                 Document = await context.OpenAsync(uri);
-            bool isSuccess = request.Response == null && Document?.StatusCode == HttpStatusCode.OK;
-            NavigationCompleted?.Invoke(this, new CoreWebView2NavigationCompletedEventArgs { IsSuccess = isSuccess });
+            NavigationCompleted?.Invoke(this, new CoreWebView2NavigationCompletedEventArgs());
         }
 
         public Task<WebView2DevToolsContext> CreateDevToolsContextAsync()
