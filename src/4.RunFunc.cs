@@ -59,7 +59,7 @@ namespace Obsalin
                         Session.IsStopScroll = true;
                         AddLog(Sunny.UI.BaseConfig<CT>.Current.ReachedLimitList, "\uEBCD\uEBEA\uEBE2\uEBEB", true);
                         await GetListUrlAsync();
-                        GetDetail();
+                        await GetDetail();
                         return;
                     }
 
@@ -70,7 +70,7 @@ namespace Obsalin
                         Session.IsStopScroll = true;
                         AddLog(string.Format("", Sunny.UI.BaseConfig<CT>.Current.ReachedLimitScroll, Session.ScrollKe), "惂惥惭惤", true);
                         await GetListUrlAsync();
-                        GetDetail();
+                        await GetDetail();
                         return;
                     }
                     if (Session.IsProcessing == false)
@@ -112,7 +112,7 @@ namespace Obsalin
                         Session.IsStopScroll = true;
                         AddLog(string.Format("", Sunny.UI.BaseConfig<CT>.Current.ReachedLimitTarget, Session.TargetLimit, Sunny.UI.BaseConfig<CT>.Current.Data), "ᖩᖎᖆᖏ", true);
 
-                        GetDetail();
+                        await GetDetail();
                         return;
                     }
 
@@ -122,7 +122,7 @@ namespace Obsalin
                     {
                         index = 19;
                         Session.IsStopScroll = true;
-                        GetDetail();
+                        await GetDetail();
                         return;
                     }
 
@@ -168,7 +168,7 @@ namespace Obsalin
 
                 index = 25;
                 if (Session.IsStopScroll == false)
-                    ScrollAndNextPage();
+                    await ScrollAndNextPage();
             }
             catch (Exception error)
             {

@@ -94,7 +94,7 @@ namespace Obsalin
                     }
                 }
 
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
                 htmlLst = null;
             }
             catch (Exception e)
