@@ -39,9 +39,9 @@ namespace Obsalin
                     var element = await Driver.FindElementSafe("", true);
                     if (element != null)
                     {
-                        var tagName = await element.GetInnerTextAsync();
+                        var innerText = await element.GetInnerTextAsync();
 
-                        if (tagName == "ຘ\u0E80ນ")
+                        if (innerText == "ຘ\u0E80ນ")
                         {
                             index = 7;
                             StopScrape();
@@ -88,12 +88,12 @@ namespace Obsalin
 
                 index = 13;
                 var elements = await GetListUrlAsync();
-                int depth = elements.Count;
+                int itemCount = elements.Count;
                 if (Session.IsDebug)
-                    AddLog(string.Format("", Session.Page, depth, Session.Targets.Count), "ﺔﺳﺻﺲ", true);
+                    AddLog(string.Format("", Session.Page, itemCount, Session.Targets.Count), "ﺔﺳﺻﺲ", true);
 
                 index = 14;
-                if (depth > 0)
+                if (itemCount > 0)
                 {
                     index = 15;
                     await GetListUrlAsync();
@@ -101,13 +101,13 @@ namespace Obsalin
                         return;
 
                     index = 16;
-                    var nextElement = elements.LastOrDefault();
-                    if (nextElement != null)
-                        await nextElement.ScrollIntoViewIfNeededAsync();
+                    var lastItem = elements.LastOrDefault();
+                    if (lastItem != null)
+                        await lastItem.ScrollIntoViewIfNeededAsync();
 
                     index = 17;
-                    bool newContent = Session.Targets.Count < Session.TargetLimit;
-                    if (newContent == false)
+                    bool canTakeMore = Session.Targets.Count < Session.TargetLimit;
+                    if (canTakeMore == false)
                     {
                         Session.IsStopScroll = true;
                         AddLog(string.Format("", Sunny.UI.BaseConfig<CT>.Current.ReachedLimitTarget, Session.TargetLimit, Sunny.UI.BaseConfig<CT>.Current.Data), "ᖩᖎᖆᖏ", true);
@@ -117,8 +117,8 @@ namespace Obsalin
                     }
 
                     index = 18;
-                    var lastElement = await Driver.FindElementSafe("", true);
-                    if (lastElement == null)
+                    var nextPageLink = await Driver.FindElementSafe("", true);
+                    if (nextPageLink == null)
                     {
                         index = 19;
                         Session.IsStopScroll = true;
@@ -127,29 +127,29 @@ namespace Obsalin
                     }
 
                     index = 20;
-                    if (depth >= 3)
+                    if (itemCount >= 3)
                     {
                         Session.Page = Session.Page + 1;
                         Session.ScrollKe = 1;
                         index = 21;
-                        if (lastElement != null)
+                        if (nextPageLink != null)
                         {
                             index = 22;
-                            int startIndex = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
-                            ShowWaiting(startIndex);
-                            await Task.Delay(startIndex * 1000);
+                            int secondsBeforeClick = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
+                            ShowWaiting(secondsBeforeClick);
+                            await Task.Delay(secondsBeforeClick * 1000);
                             if (Session.IsProcessing == false)
                                 return;
 
                             index = 23;
                             AddLog(string.Format("", Sunny.UI.BaseConfig<CT>.Current.GoToPage, Session.Page), "잜잻잳잺", true);
-                            await lastElement.ScrollIntoViewIfNeededAsync();
-                            await lastElement.EvaluateFunctionAsync("");
+                            await nextPageLink.ScrollIntoViewIfNeededAsync();
+                            await nextPageLink.EvaluateFunctionAsync("");
 
                             index = 24;
-                            int endIndex = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
-                            ShowWaiting(endIndex);
-                            await Task.Delay(endIndex * 1000);
+                            int secondsAfterClick = new RandomGenerator().RandomNumber(Session.Cfg.IntervalNextPageMin, Session.Cfg.IntervalNextPageMax);
+                            ShowWaiting(secondsAfterClick);
+                            await Task.Delay(secondsAfterClick * 1000);
                         }
                         else
                         {
