@@ -25,16 +25,12 @@ namespace Obsalin
                 LstStr.Clear();
                 step = 2;
                 await WebView2Helper.WaitElementsSafe(Driver, "document.querySelectorAll(\"div[class*='itemWrapperNew']\")", true, 30000);
-                var lst=await WebView2Helper.WaitElementsSafe(Driver, "document.querySelectorAll(\"div[class*='itemWrapperNew']\")", true, 30000);
-                HtmlElement[] htmlLst;
-                htmlLst = lst;
-                lst = null;
+                var htmlLst = await WebView2Helper.WaitElementsSafe(Driver, "document.querySelectorAll(\"div[class*='itemWrapperNew']\")", true, 30000);
 
                 #region Subir hacia adelante
                 if (htmlLst.Length > 0)
                 {
-                    var endLst = htmlLst;
-                    foreach (var item in endLst)
+                    foreach (var item in htmlLst)
                     {
                         await item.ScrollIntoViewIfNeededAsync();
                         string outerHtml = await item.GetOuterHtmlAsync();
@@ -44,7 +40,6 @@ namespace Obsalin
                             outLst.Add(item);
                         }
                     }
-                    endLst = null;
                 }
                 #endregion
                 step = 3;
@@ -63,7 +58,7 @@ namespace Obsalin
                         break;
 
                     step = 6;
-                    string objArr = "";
+                    string name = "";
                     string html = LstStr[htmlIndex];
                     var document = Parser.ParseDocument(html);
                     htmlIndex++;
@@ -73,29 +68,28 @@ namespace Obsalin
                     if (found.Length > 0)
                     {
                         step = 8;
-                        string objNam = found[0].GetAttribute("");
+                        string url = found[0].GetAttribute("");
 
                         step = 9;
                         var anchor = await item.QuerySelectorAsync("펫폱");
                         if (anchor != null)
                         {
-                            objArr = await WebView2Helper.GetText(anchor, "");
+                            name = await WebView2Helper.GetText(anchor, "");
                         }
 
                         step = 10;
-                        if (!string.IsNullOrEmpty(objArr))
+                        if (!string.IsNullOrEmpty(name))
                         {
-                            string extId = StringHelper.GetBetween(objNam, "軣躩", "");
+                            string extId = StringHelper.GetBetween(url, "軣躩", "");
                             if (Session.Targets.Where(x => x.ExtId == extId).Count() == 0)
                             {
-                                Session.Targets.Add(new LeadTarget(extId, objArr, objNam, ToolCode, Session.SearchKeyword));
+                                Session.Targets.Add(new LeadTarget(extId, name, url, ToolCode, Session.SearchKeyword));
                             }
                         }
                     }
                 }
 
                 Session.LastUpdate = DateTime.UtcNow;
-                htmlLst = null;
             }
             catch (Exception e)
             {
