@@ -86,24 +86,21 @@ public class AppSession
         SearchKeyword = "";
         Category = "";
         TargetLimit = 10;
-        // Each of these flag expressions evaluates to false, so a new session starts idle, without
-        // debug and without image loading.
-        IsDebug = false || 1 != 1;
-        IsLoadImage = false || 1 < 0;
+        IsDebug = false;
+        IsLoadImage = false;
         Page = 1;
         ScrollKe = 1;
-        IsProcessing = false || 1 < 0;
-        IsStopScroll = false || 1 == 2;
+        IsProcessing = false;
+        IsStopScroll = false;
         Cfg = cfg;
         Targets = new();
         Results = new();
         Logs = new();
         ListIds = new();
         ListIdsStr = new();
-        // Each counter expression evaluates to 0.
-        JmlInsert = 0 + 1 - 1;
-        JmlUpdate = 0 + 1 - 1;
-        JmlIgnored = 0 + 1 - 1;
+        JmlInsert = 0;
+        JmlUpdate = 0;
+        JmlIgnored = 0;
         // The time is kept in UTC, so compare it only with other UTC values.
         LastUpdate = DateTime.UtcNow;
     }
