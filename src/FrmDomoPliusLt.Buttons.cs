@@ -62,8 +62,7 @@ namespace Obsalin
 			if (frm.IsOK)
 			{
 				SaveSession(true);
-				string text = Session.Cfg.FilterUrls;
-				if (filterUrls != text)
+				if (filterUrls != Session.Cfg.FilterUrls)
 				{
 					if (Driver != null)
 					{

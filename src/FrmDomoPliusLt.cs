@@ -150,8 +150,8 @@ namespace Obsalin
         private void ApplyLastProcessState()
         {
             BtnContinue.Visible = !string.IsNullOrEmpty(Session.LastProcess);
-            var AllowSettings = Session.LastProcess == SERT("", 684230026);
-            if (AllowSettings)
+            var isDetailStep = Session.LastProcess == SERT("", 684230026);
+            if (isDetailStep)
             {
                 ApplyRunningState();
                 Session.IsProcessing = Session.IsStopScroll = true;
